@@ -67,7 +67,7 @@ public class GoogleMobileAdsImplement : MonoBehaviour
         Invoke("ShowInterstitial", 4);
     }
 
- System.Collections.IEnumerator ShowAD(int sec)
+ System.Collections.IEnumerator ShowAD(float sec)
     {
         yield return new WaitForSeconds(sec);
         this.ShowInterstitial();
@@ -78,7 +78,7 @@ public class GoogleMobileAdsImplement : MonoBehaviour
 
     public void ShowUnityAds()
     {
-        
+        Advertisement.Show();
     }
 
 
