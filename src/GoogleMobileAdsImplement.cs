@@ -49,6 +49,7 @@ public class GoogleMobileAdsImplement : MonoBehaviour
         else
         {
             Destroy(this.gameObject);
+            return;
         }
         this.RequestBanner();
     }
@@ -116,6 +117,10 @@ public class GoogleMobileAdsImplement : MonoBehaviour
         
 
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/BANNER_AD_UNIT_ID";
+        if (this.bannerView != null)
+        {
+            this.bannerView.Destroy();
+        }
         this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 
         bannerView.AdLoaded += this.HandleAdLoaded;
@@ -130,6 +135,10 @@ public class GoogleMobileAdsImplement : MonoBehaviour
     private void RequestInterstitial()
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_AD_UNIT_ID";
+        if (this.interstitial != null)
+        {
+            this.interstitial.Destroy();
+        }
         this.interstitial = new InterstitialAd(adUnitId);
 
         this.interstitial.AdLoaded += this.HandleInterstitialLoaded;

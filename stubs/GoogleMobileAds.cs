@@ -45,7 +45,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    // What banners and interstitials share; loads never fail and no ad is clicked here.
+    // What banners and interstitials share; no load fails, no ad is clicked.
     public abstract class Ad
     {
         protected readonly string adUnitId;
@@ -63,6 +63,8 @@ namespace GoogleMobileAds.Api
             this.request = request;
             AdLoaded?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => Debug.Log($"{adUnitId} destroyed");
 
         protected void RaiseShown()
         {

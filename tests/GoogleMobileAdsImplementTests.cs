@@ -4,8 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The script's objCreated and the engine's clock last the whole run, so the first copy is made
-// and run for 100 seconds once, here, and its log is kept.
+// objCreated and the clock last the whole run, so the first copy runs 100 s once, here.
 public class GoogleMobileAdsImplementTests
 {
     const string Interstitial = "Interstitial ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_AD_UNIT_ID shown";
@@ -35,6 +34,7 @@ public class GoogleMobileAdsImplementTests
     {
         int loaded = Array.IndexOf(firstRun, "[0.0s] Admob- HandleAdLoaded event received.");
         Assert.InRange(loaded, 0, Array.FindIndex(firstRun, l => l.StartsWith($"[0.0s] {Banner} shown at the Bottom")));
+        Assert.Contains(firstRun, l => l.EndsWith("BANNER_AD_UNIT_ID destroyed"));
     }
 
     [Fact]
@@ -54,7 +54,7 @@ public class GoogleMobileAdsImplementTests
             Time.Advance(0);
         });
         Assert.False(copy.gameObject);
-        Assert.DoesNotContain(log, l => l.Contains(" shown")); // Start would show the banner
+        Assert.Empty(log);
         Assert.Same(ads, GoogleMobileAdsImplement.Instance);
     }
 
@@ -63,6 +63,7 @@ public class GoogleMobileAdsImplementTests
     {
         var log = Messages(ads.ShowInterstitial);
         Assert.StartsWith(Interstitial, log[0]);
+        Assert.Contains(log, l => l.EndsWith("INTERSTITIAL_AD_UNIT_ID destroyed"));
         // AdClosed loads the shown ad again, then the fresh one loads.
         Assert.Equal(2, log.SkipWhile(l => !l.Contains("InterstitialClosed")).Count(l => l.Contains("InterstitialLoaded")));
     }
